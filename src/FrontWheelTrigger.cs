@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FrontWheelTrigger : MonoBehaviour {
+	public fallHandler fh;
+
+
+	static Dictionary<string, int> dr;
+
+	void OnTriggerEnter (Collider other){
+		// Ignore line crossings once the rider has become a ragdoll.
+		if(fh.getIsRogdollInstantiated())
+			return;
+		// Other tags do nothing.
+		switch(other.tag){
+			case "startLine":
+				fh.getGC().StartLineCrossed();
+				break;
+			case "finishLine":
+				fh.getGC().FinishLineCrossed();
+				break;
+			
+		}
+
+	}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Switches scene objects opposite to a GUI panel so they do not render over it.
+/// </summary>
+public class TransformHider : MonoBehaviour
+{
+	public GameObject[] objectsToHide;
+
+	/// <summary>
+	/// Object active state follows the panel's visibility directly.
+	/// </summary>
+	void OnIsVisibleChanged(dfControl control, bool value)
+	{
+		foreach(GameObject go in objectsToHide)
+		{
+			go.SetActive(value);
+		}
+	}
+
+	/// <summary>
+	/// Inverted: passing true deactivates the objects.
+	/// </summary>
+	public void hideMeThis(bool value)
+	{
+		foreach(GameObject go in objectsToHide)
+		{
+			go.SetActive(!value);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class dbg : MonoBehaviour {
+
+	/// <summary>
+	/// Empty; attaching this component adds no behaviour.
+	/// </summary>
+	void Start () {
+	}
+}

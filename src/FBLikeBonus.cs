@@ -15,7 +15,7 @@ public class FBLikeBonus : MonoBehaviour
 		GO
 	}
 
-	BTN_STATE btn_state;
+	BTN_STATE btn_state = BTN_STATE.GO;
 
 	bool isReady = false;
 

@@ -19,6 +19,9 @@ public class FrontWheelTrigger : MonoBehaviour {
 			case "finishLine":
 				fh.getGC().FinishLineCrossed();
 				break;
+			case "B": case "I": case "K": case "E":
+				fh.getGC().GetComponent<CollectBike>().Collect(other.tag);
+				break;
 			
 		}
 

@@ -1,0 +1,5 @@
+public enum SuspensionType
+{
+	FRONT = 0,
+	BACK
+}

@@ -1,0 +1,10 @@
+public enum TRICK
+{
+	NONE,
+	NOHAND,
+	SUPERMAN,
+	NOTHING,
+	BIGBROTHER,
+	FLIP,
+	MANUAL
+}

@@ -1,0 +1,5 @@
+public enum WheelType
+{
+	FRONT = 0,
+	BACK
+}

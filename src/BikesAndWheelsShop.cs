@@ -170,7 +170,7 @@ public class BikesAndWheelsShop : MonoBehaviour
 	void OnSelectedIndexChanged(dfCoverflow control, int index)
 	{
 		// Skipped in the free first-choice state so the "Choose" label is not replaced by a price.
-		if(!BikeSkins.isAllSkinLocked() && !WheelSkin.isAllSkinLocked())
+		if(!BikeSkins.isAllSkinLocked())
 		{
 			updateLabelAndBtns(control);
 		}

@@ -55,7 +55,7 @@ public class TricksDisplayPanel : MonoBehaviour {
 	}
 
 	private int getPoints() {
-		return Freestyle.getTrickPoints(currentTrick) + (int)(Freestyle.getTrickPointsPerSecond(currentTrick) * heldTime);
+		return Freestyle.getTrickPoints(currentTrick) + (int)Mathf.Round(Freestyle.getTrickPointsPerSecond(currentTrick) * heldTime);
 	}
 
 	private void UpdateUI() {

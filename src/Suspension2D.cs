@@ -22,6 +22,7 @@ public class Suspension2D : MonoBehaviour {
 
 	public void SetConnectedBody(Rigidbody body){
 		suspensionJoint.connectedBody = body;
+		UpdateLimitRenderer();
 	}
 
 	/// <summary>
@@ -42,16 +43,16 @@ public class Suspension2D : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Puts the marker Stroke above the suspension, beside it under the same parent; it is made
-	/// when missing.
+	/// Puts the marker Stroke above the suspension, held by the body it is joined to (else by its
+	/// parent), so the suspension's travel closes the gap; it is made when missing.
 	/// </summary>
 	public void UpdateLimitRenderer(){
 		if(limitRenderer==null)
 			limitRenderer = Vehicle2DConctructor.CreateSuspensionLimitRenderer();
 
-		limitRenderer.parent = transform.parent;
-		limitRenderer.localRotation = transform.localRotation;
-		limitRenderer.localPosition = transform.localPosition + transform.localRotation * Vector3.up * Stroke;
+		limitRenderer.parent = suspensionJoint.connectedBody != null ? suspensionJoint.connectedBody.transform : transform.parent;
+		limitRenderer.rotation = transform.rotation;
+		limitRenderer.position = transform.position + transform.rotation * Vector3.up * Stroke;
 	}
 
 	public float Stroke{

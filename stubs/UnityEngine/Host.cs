@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frameCount++;
-			Time.time += Time.deltaTime;
 			Scene.inFrame = true;
 			foreach (Behaviour b in Scene.Live())
 				if (!b.started) { b.started = true; Scene.Send(b, "Start"); }
@@ -56,7 +55,6 @@ namespace UnityEngine
 			Input.held.Clear();
 			GUI.click = null;
 			GUI.color = Color.white;
-			Time.time = 0;
 			Time.deltaTime = Time.fixedDeltaTime = 0.02f;
 			Application.loadedLevelName = string.Empty;
 			Application.sceneBuilder = null;
@@ -271,7 +269,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime = 0.02f;
 		public static float fixedDeltaTime = 0.02f;
-		public static float time;
 	}
 
 	public enum KeyCode { A, E, R, Z, UpArrow, DownArrow, LeftArrow, RightArrow }
@@ -285,7 +282,6 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 800;
 		public static int height = 480;
 	}
 

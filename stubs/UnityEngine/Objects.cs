@@ -280,8 +280,5 @@ namespace UnityEngine
 				if (c.name == childName) return c;
 			return null;
 		}
-
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 	}
 }

@@ -78,10 +78,7 @@ namespace UnityEngine
 		public PhysicMaterial material;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public float radius = 0.5f;
-	}
+	public class SphereCollider : Collider { }
 
 	/// <summary>What the host hands to OnCollisionEnter, OnCollisionStay and OnCollisionExit.</summary>
 	public class Collision

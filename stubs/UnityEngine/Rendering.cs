@@ -96,8 +96,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public int playCount;
-		public bool isPlaying { get { return playCount > 0; } }
-		public void Play() { playCount++; }
+		public bool isPlaying;
+		public void Play() { isPlaying = true; }
 	}
 }

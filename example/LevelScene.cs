@@ -176,6 +176,9 @@ public class LevelScene
 		return s;
 	}
 
+	/// <summary>The challenges that Build holds for a game type: races 0 and 1, pump track 0, one of each other.</summary>
+	public static int Challenges(GAME_TYPE type) { return type == GAME_TYPE.RACE ? 2 : 1; }
+
 	/// <summary>A course: the spawn point, the start line at 5 and the finish line further on.</summary>
 	static RaceConfig Race(Transform r, int n, int goldTime, bool pump)
 	{

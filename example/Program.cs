@@ -12,10 +12,14 @@ public static class Program
 		GAME_TYPE type;
 		int challenge = 0, frames = 250;
 		if (args.Length < 1 || !Enum.TryParse(args[0], false, out type) || !Enum.IsDefined(typeof(GAME_TYPE), type)
-			|| (args.Length > 1 && !int.TryParse(args[1], out challenge)) || (args.Length > 2 && !int.TryParse(args[2], out frames)))
+			|| (args.Length > 1 && !int.TryParse(args[1], out challenge)) || (args.Length > 2 && !int.TryParse(args[2], out frames))
+			|| challenge < 0 || challenge >= LevelScene.Challenges(type) || frames < 0)
 		{
 			Console.Error.WriteLine("usage: dotnet run --project example -- GAME_TYPE [CHALLENGE] [FRAMES]");
 			Console.Error.WriteLine("GAME_TYPE: " + string.Join(", ", Enum.GetNames(typeof(GAME_TYPE))));
+			Console.Error.WriteLine("CHALLENGE: " + string.Join(", ", Array.ConvertAll((GAME_TYPE[])Enum.GetValues(typeof(GAME_TYPE)),
+				t => t + " 0" + (LevelScene.Challenges(t) > 1 ? " to " + (LevelScene.Challenges(t) - 1) : ""))));
+			Console.Error.WriteLine("FRAMES: 0 or more");
 			return 2;
 		}
 

@@ -22,7 +22,7 @@ public class ChallengeConfigsToUIWrapper : MonoBehaviour
       case GAME_TYPE.FREESTYLE_TRICKS:
         return gcs[LevelsManager.getLevelNb()].GetComponent<TricksList>().GetObjectives(challengeNb);
       case GAME_TYPE.PUMP_AND_TRACK:
-        // For race modes these calls also overwrite LevelsManager.gameNb.
+        // For race modes these calls leave LevelsManager.gameNb as it was.
         return gcs[LevelsManager.getLevelNb()].GetComponent<Races>().GetObjectives(challengeNb);
       case GAME_TYPE.RACE:
         return gcs[LevelsManager.getLevelNb()].GetComponent<Races>().GetObjectives(challengeNb);

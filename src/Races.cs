@@ -145,10 +145,11 @@ public class Races : MonoBehaviour {
 	}
 
 	public String[] GetObjectives(int _gameNb){
-		// This writes the shared gameNb, because getRaceConfigIndex reads it; the global selection
-		// stays changed after the call.
+		// getRaceConfigIndex reads the shared gameNb, so it is set for the call and given back.
+		int chosen = LevelsManager.gameNb;
 		LevelsManager.gameNb = _gameNb;
 		int race = getRaceConfigIndex();
+		LevelsManager.gameNb = chosen;
 		return new String[]{	
 			formatTime(raceConfigs[race].goldMedal.time) + " - [" + raceConfigs[race].goldMedal.cash.ToString() + "$]",
 			formatTime(raceConfigs[race].silverMedal.time) + " - [" + raceConfigs[race].silverMedal.cash.ToString() + "$]",
@@ -160,23 +161,22 @@ public class Races : MonoBehaviour {
 		return raceConfigs[getRaceConfigIndex()].isFullAds;
 	}
 	public String GetTitle(int _gameNb){
-		// Like GetObjectives(int), this overwrites LevelsManager.gameNb.
+		// Like GetObjectives(int), this leaves LevelsManager.gameNb as it was.
+		int chosen = LevelsManager.gameNb;
 		LevelsManager.gameNb = _gameNb;
 		int race = getRaceConfigIndex();
+		LevelsManager.gameNb = chosen;
 		return raceConfigs[race].challengeTitle;
 	}
 
 	/// <summary>
-	/// Shows tenths of a second. 65.97 s rounds to 10 tenths, which wraps to 0, giving "1:05.0",
-	/// not "1:06.0"; TimeSpan.Minutes also wraps after an hour.
+	/// Shows tenths of a second, rounded before the split, so 65.97 s gives "1:06.0";
+	/// TimeSpan.Minutes wraps after an hour.
 	/// </summary>
 	public static string formatTimeForTimer(float _t){
 
-		TimeSpan t = TimeSpan.FromSeconds( _t );
-		int _m = (int) Mathf.Round(t.Milliseconds/100.0f);
-		if(_m == 10){
-			_m = 0;
-		}
+		TimeSpan t = TimeSpan.FromMilliseconds( Mathf.Round(_t * 10) * 100 );
+		int _m = t.Milliseconds / 100;
 		string answer = string.Format("{0}:{1:D2}.{2}", t.Minutes, t.Seconds, _m);
 
 		return answer;

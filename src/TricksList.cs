@@ -109,12 +109,11 @@ public class TricksList : MonoBehaviour {
 	public Vector2 GetAndCheckForTrophy(){
 		int awardedMedal = 0;
 		int wonCash = 0;
-		// Gold only when every trick is crossed off; otherwise no medal.
+		// Gold and the cash only when every trick is crossed off; otherwise nothing.
 		if(tricks.Count == 0){
 			awardedMedal = 3;
+			wonCash = tricksConfigs[LevelsManager.gameNb].cash;
 		}
-		// Cash is paid whether or not the list was finished.
-		wonCash = tricksConfigs[LevelsManager.gameNb].cash;
 		
 		if(LevelsManager.getMedal(LevelsManager.getLevelValueByLoadedLevel(), GAME_TYPE.FREESTYLE_TRICKS, LevelsManager.gameNb) < awardedMedal){
 			LevelsManager.setMedal(LevelsManager.getLevelValueByLoadedLevel(), GAME_TYPE.FREESTYLE_TRICKS, LevelsManager.gameNb, awardedMedal);

@@ -85,9 +85,9 @@ public class Vehicle2DModelStats {
 				if(m.transform.parent == _vehicle.serviceTransfrom)
 					continue;
 				
-				// The triangles array holds three indices per triangle, so this sum is an index
-				// count: a single quad of two triangles adds 6.
-				tris += m.sharedMesh.triangles.Length;
+				// The triangles array holds three indices per triangle: a quad of two triangles
+				// adds 2.
+				tris += m.sharedMesh.triangles.Length / 3;
 			}
 			
 			return tris;

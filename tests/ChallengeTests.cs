@@ -123,7 +123,7 @@ public class ChallengeTests : HostTest
 	}
 
 	[Fact]
-	public void UnfinishedTricksListPaysCashWithoutMedal()
+	public void UnfinishedTricksListPaysNothing()
 	{
 		LevelScene level = Level(GAME_TYPE.FREESTYLE_TRICKS);
 		level.WheelsInTheAir();
@@ -133,8 +133,8 @@ public class ChallengeTests : HostTest
 		Assert.Equal("No Hands\nManual", level.trickListLabel.Text);
 
 		level.Cross("finishLine");
-		Assert.Equal(new Vector2(0, 300), level.gc.trophy);
-		Assert.Equal(300, CritV.ggmdbz());
+		Assert.Equal(new Vector2(0, 0), level.gc.trophy);
+		Assert.Equal(0, CritV.ggmdbz());
 		Assert.Equal(0, LevelsManager.getMedal(0, GAME_TYPE.FREESTYLE_TRICKS, 0));
 	}
 

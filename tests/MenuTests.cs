@@ -43,6 +43,7 @@ public class MenuTests : HostTest
 		LevelsManager.setLevelNumber(1);
 
 		Texts(w, GAME_TYPE.RACE, 1, "Race 1", "0:20s - [500$]", "0:40s - [250$]", "1:00s - [100$]");
+		Assert.Equal(0, LevelsManager.gameNb);
 		Texts(w, GAME_TYPE.PUMP_AND_TRACK, 0, "Pump Track 2", "0:15s - [500$]", "0:30s - [250$]", "0:45s - [100$]");
 		Texts(w, GAME_TYPE.FREESTYLE_POINTS, 0, "Show Off", "3000pts - [400$]", "1500pts - [200$]", "500pts - [100$]");
 		Texts(w, GAME_TYPE.FREESTYLE_TRICKS, 0, "Trick List", "No Hands + Flip + Manual - [300$]", "", "");

@@ -17,7 +17,7 @@ public class RaceTests : HostTest
 		level.Cross("finishLine");
 		Host.Frames(10);
 
-		Assert.Equal("0:04.0", level.timerLabel.Text);
+		Assert.Equal("0:05.0", level.timerLabel.Text);
 		Assert.Equal(new Vector2(3, 500), level.gc.trophy);
 		Assert.Equal(500, CritV.ggmdbz());
 		Assert.Equal(3, LevelsManager.getMedal(0, GAME_TYPE.RACE, 1));

@@ -104,7 +104,7 @@ public class VehicleKitTests : HostTest
 		Assert.Equal(2, stats.renderers.Length);
 		Assert.Single(stats.meshes);
 		Assert.Equal(8, stats.verts);
-		Assert.Equal(12, stats.tris);
+		Assert.Equal(4, stats.tris);
 		Assert.Single(stats.materials);
 		Assert.Single(stats.textures);
 	}

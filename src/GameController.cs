@@ -29,6 +29,7 @@ public class GameController : MonoBehaviour {
 	private float lastAngle;
 	private float flipAngle;
 	private float manualTime;
+	private bool finished;
 
 	void Start () {
 		bike.transform.position = SpawnTransform.position;
@@ -76,6 +77,13 @@ public class GameController : MonoBehaviour {
 		if(wasInAir && !inAir && pilot.isInFigureMode() && pilot.fallIfLand())
 			pilot.GetComponent<fallHandler>().handleFalling();
 		wasInAir = inAir;
+
+		// A fallen pilot is not animated: the figure, flip or manual in progress is dropped unscored.
+		if(pilot.GetComponent<fallHandler>().getIsRogdollInstantiated()) {
+			flipAngle = manualTime = 0;
+			lastAngle = bike.transform.eulerAngles.z;
+			return;
+		}
 		pilot.CalledUpdate(state);
 
 		// A full turn in the air is a flip.
@@ -104,16 +112,20 @@ public class GameController : MonoBehaviour {
 
 	/// <summary>
 	/// Puts the bike back, still and upright, at the last place where both wheels stood on ground
-	/// fit for a respawn.
+	/// fit for a respawn, and the pilot at rest: its Start puts every clip at its first frame and
+	/// clears the figure that the fall cut short.
 	/// </summary>
 	public void Respawn () {
 		bike.transform.position = respawnPosition;
 		bike.transform.rotation = SpawnTransform.rotation;
 		bike.rigidbody.velocity = Vector3.zero;
 		bike.rigidbody.angularVelocity = Vector3.zero;
+		pilot.SendMessage("Start");
 	}
 
 	public void StartLineCrossed () {
+		if(finished)
+			return;
 		switch(LevelsManager.gameType) {
 		case GAME_TYPE.RACE:
 		case GAME_TYPE.PUMP_AND_TRACK:
@@ -128,7 +140,13 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The run ends here: the medal and the cash are given once, until the level is loaded again.
+	/// </summary>
 	public void FinishLineCrossed () {
+		if(finished)
+			return;
+		finished = true;
 		switch(LevelsManager.gameType) {
 		case GAME_TYPE.RACE:
 		case GAME_TYPE.PUMP_AND_TRACK:

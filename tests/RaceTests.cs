@@ -16,6 +16,9 @@ public class RaceTests : HostTest
 		Host.Frames(250);
 		level.Cross("finishLine");
 		Host.Frames(10);
+		level.Cross("startLine");
+		Host.Frames(10);
+		level.Cross("finishLine");
 
 		Assert.Equal("0:05.0", level.timerLabel.Text);
 		Assert.Equal(new Vector2(3, 500), level.gc.trophy);

@@ -107,10 +107,11 @@ public class RideTests : HostTest
 	}
 
 	[Fact]
-	public void FigureInTheAirRunsAndLandingPastItsFallPointIsAFall()
+	public void FigureInTheAirRunsAndLandingPastItsFallPointIsAFallThatScoresNothing()
 	{
-		LevelScene level = Level(GAME_TYPE.RACE);
+		LevelScene level = Level(GAME_TYPE.FREESTYLE_POINTS);
 		AnimationState nohand = level.pilot.animation["NOHAND"];
+		level.Cross("startLine");
 		level.WheelsInTheAir();
 		LevelScene.Press(level.nohandBtn);
 		Host.Frames(5);
@@ -125,15 +126,20 @@ public class RideTests : HostTest
 		Assert.False(level.pilot.isInFigureMode());
 
 		level.WheelsInTheAir();
-		Host.Frames(12);
-		Assert.True(nohand.normalizedTime > level.pilot.getMaxCompletionToFall());
+		Host.Frames(14);
+		Assert.Equal("No Hands +500", level.trickLabel.Text);
 		level.WheelsOnGround();
 		Host.Frame();
 		Assert.True(level.fall.getIsRogdollInstantiated());
+		Assert.Equal("", level.trickLabel.Text);
+		Host.Frames(80);
+		Assert.False(level.fall.getIsRogdollInstantiated());
+		Assert.Equal(0, nohand.normalizedTime);
+		Assert.Equal("0 pts", level.pointsLabel.Text);
 	}
 
 	[Fact]
-	public void PilotHittingTheGroundFallsOnceDropsTheTrickIgnoresLinesAndRespawns()
+	public void PilotHittingTheGroundFallsOnceDropsTheFigureIgnoresLinesAndRespawnsAtRest()
 	{
 		LevelScene level = Level(GAME_TYPE.FREESTYLE_POINTS);
 		GameObject ragdoll = new GameObject("Ragdoll");
@@ -144,11 +150,12 @@ public class RideTests : HostTest
 		level.WheelsOnGround();
 		level.bike.transform.position = new Vector3(30, 2, 0);
 		Host.Frame();
-		level.frontWheel.gameObject.SendMessage("OnCollisionExit", new Collision(level.ground));
+		level.WheelsInTheAir();
 		level.bike.rigidbody.velocity = new Vector3(5, -3, 0);
 		level.bike.rigidbody.angularVelocity = new Vector3(0, 0, 1);
-		Host.Frames(5);
-		Assert.Equal("Manual +150", level.trickLabel.Text);
+		LevelScene.Press(level.nohandBtn);
+		Host.Frames(14);
+		Assert.Equal("No Hands +500", level.trickLabel.Text);
 
 		level.pilot.gameObject.SendMessage("OnTriggerEnter", ground);
 		level.pilot.gameObject.SendMessage("OnTriggerEnter", ground);
@@ -156,7 +163,7 @@ public class RideTests : HostTest
 		Assert.Equal(level.pilot.transform.position, GameObject.Find("Ragdoll").transform.position);
 		Assert.Equal("", level.trickLabel.Text);
 		Assert.True(level.Cross("finishLine"));
-		level.WheelsInTheAir();
+		LevelScene.Release(level.nohandBtn);
 		Host.Frames(70);
 		Assert.Equal("0 pts", level.pointsLabel.Text);
 		Assert.True(level.fall.getIsRogdollInstantiated());
@@ -168,10 +175,14 @@ public class RideTests : HostTest
 		Assert.Equal(Quaternion.identity, level.bike.transform.rotation);
 		Assert.Equal(Vector3.zero, level.bike.rigidbody.velocity);
 
-		level.backWheel.gameObject.SendMessage("OnCollisionEnter", new Collision(level.ground));
-		Host.Frames(3);
-		level.WheelsInTheAir();
-		Host.Frame();
-		Assert.Equal("150 pts", level.pointsLabel.Text);
+		// From rest, a short No Hands scores nothing and a held one scores as usual.
+		foreach (int frames in new[] { 8, 16 })
+		{
+			LevelScene.Press(level.nohandBtn);
+			Host.Frames(frames);
+			LevelScene.Release(level.nohandBtn);
+			Host.Frames(20);
+		}
+		Assert.Equal("504 pts", level.pointsLabel.Text);
 	}
 }

@@ -1,6 +1,6 @@
 // The host's part of one level scene, built in code as the scene file would wire the game's
 // classes: the game controller with the challenges, the bike with its wheels and suspensions, the
-// pilot, the lines, the letters, the touch buttons and the labels. Art is blank.
+// pilot, the skins, the lines, the letters, the touch buttons and the labels. Art is blank.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -31,6 +31,10 @@ public class LevelScene
 	public dfSlider energySlider;
 	public dfSprite[] letterSprites;
 	public AudioSource bikeAudio;
+	public SkinnedMeshRenderer pilotRenderer;
+	public MeshRenderer frameRenderer, triangleRenderer;
+	public PilotSkins[] pilotSkins = new PilotSkins[3];
+	public BikeSkins[] bikeSkins = new BikeSkins[3];
 
 	/// <summary>Builds the level inactive, wires it, then activates it, as loading a scene does.</summary>
 	public static LevelScene Build()
@@ -101,11 +105,16 @@ public class LevelScene
 		s.backFork = Make("BackFork", bikeGO.transform).transform;
 		s.backFork.localPosition = new Vector3(-0.2f, 0.1f, 0);
 		s.bike.backFork = s.backFork;
+		BikeSkinManager bikeSkin = bikeGO.AddComponent<BikeSkinManager>();
+		s.frameRenderer = bikeSkin.frameRenderer = Make("Frame", bikeGO.transform).AddComponent<MeshRenderer>();
+		s.triangleRenderer = bikeSkin.triangleRenderer = Make("Triangle", bikeGO.transform).AddComponent<MeshRenderer>();
 
 		GameObject pilotGO = Make("Pilot", bikeGO.transform);
 		pilotGO.tag = "Player";
 		pilotGO.transform.localPosition = new Vector3(0, 0.8f, 0);
 		pilotGO.AddComponent<Animation>();
+		PilotSkinsManager pilotSkin = pilotGO.AddComponent<PilotSkinsManager>();
+		s.pilotRenderer = pilotSkin.pilotRenderer = pilotGO.AddComponent<SkinnedMeshRenderer>();
 		s.pilot = pilotGO.AddComponent<pilotAnimation>();
 		s.fall = pilotGO.AddComponent<fallHandler>();
 		pilotGO.AddComponent<SphereCollider>().isTrigger = true;
@@ -127,6 +136,21 @@ public class LevelScene
 		s.energy = gcGO.AddComponent<EnergyManager>();
 		s.gc.bike = s.controller;
 		s.gc.pilot = s.pilot;
+		s.gc.pilotSkinsManager = pilotSkin;
+		s.gc.bikeSkinManager = bikeSkin;
+		s.gc.pilotSkins = s.pilotSkins;
+		s.gc.bikeSkins = s.bikeSkins;
+		Transform skins = Make("Skins", r).transform;
+		for (int i = 0; i < 3; i++)
+		{
+			s.pilotSkins[i] = Make("PilotSkin" + i, skins).AddComponent<PilotSkins>();
+			s.pilotSkins[i].pilotSkin = (PilotSkins.PILOT_SKIN)i;
+			s.pilotSkins[i].pilotTexture = new Texture2D();
+			s.bikeSkins[i] = Make("BikeSkin" + i, skins).AddComponent<BikeSkins>();
+			s.bikeSkins[i].bikeSkin = (BikeSkins.BIKE_SKIN)i;
+			s.bikeSkins[i].bikeFrameTexture = new Texture2D();
+			s.bikeSkins[i].bikeBackTexture = new Texture2D();
+		}
 		s.fall.gc = s.gc;
 		s.energy.energySlider = s.energySlider;
 		s.input.gc = s.gc;

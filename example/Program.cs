@@ -24,6 +24,9 @@ public static class Program
 		}
 
 		Host.Reset();
+		// A player who has taken the free first pilot and bike.
+		PilotSkins.setUnlocked(PilotSkins.PILOT_SKIN.CANADIAN);
+		BikeSkins.setUnlocked(BikeSkins.BIKE_SKIN.RED);
 		LevelsManager.gameType = type;
 		LevelsManager.gameNb = challenge;
 		Application.loadedLevelName = LevelScene.LevelName;

@@ -10,6 +10,10 @@ public class GameController : MonoBehaviour {
 	public Transform SpawnTransform;
 	public V2DInputController bike;
 	public pilotAnimation pilot;
+	public PilotSkinsManager pilotSkinsManager;
+	public PilotSkins[] pilotSkins;
+	public BikeSkinManager bikeSkinManager;
+	public BikeSkins[] bikeSkins;
 
 	/// <summary>
 	/// The medal (x, 0 to 3) and the cash won (y) at the finish line.
@@ -44,6 +48,10 @@ public class GameController : MonoBehaviour {
 		pilot.setFreestyle(GetComponent<Freestyle>());
 		pilot.setTrickList(GetComponent<TricksList>());
 		lastAngle = bike.transform.eulerAngles.z;
+
+		// The pilot and the bike wear the chosen skins, or the first owned ones.
+		pilotSkinsManager.SetSkin(pilotSkins);
+		bikeSkinManager.SetSkin(bikeSkins);
 	}
 
 	void Update () {

@@ -214,6 +214,13 @@ public class MenuTests : HostTest
 		PilotSkinsManager.pilotSkin = PilotSkins.PILOT_SKIN.CANADIAN;
 		m.SetSkin(sel.pilotSkins);
 		Assert.Same(sel.pilotSkins[1].pilotTexture, m.pilotRenderer.material.mainTexture);
+
+		// The selector's choice is worn in a level, with the owned bike.
+		sel.refresh();
+		LevelScene level = Level(GAME_TYPE.RACE);
+		Assert.Same(level.pilotSkins[2].pilotTexture, level.pilotRenderer.material.mainTexture);
+		Assert.Same(level.bikeSkins[0].bikeFrameTexture, level.frameRenderer.material.mainTexture);
+		Assert.Same(level.bikeSkins[0].bikeBackTexture, level.triangleRenderer.material.mainTexture);
 	}
 
 	[Fact]

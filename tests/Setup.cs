@@ -16,9 +16,14 @@ public abstract class HostTest
 		Application.loadedLevelName = LevelScene.LevelName;
 	}
 
-	/// <summary>Builds the level for a game type and challenge and runs its first frame.</summary>
+	/// <summary>
+	/// Builds the level for a game type and challenge and runs its first frame, as a player who has
+	/// taken the free first pilot and bike.
+	/// </summary>
 	protected static LevelScene Level(GAME_TYPE type, int nb = 0)
 	{
+		PilotSkins.setUnlocked(PilotSkins.PILOT_SKIN.CANADIAN);
+		BikeSkins.setUnlocked(BikeSkins.BIKE_SKIN.RED);
 		LevelsManager.gameType = type;
 		LevelsManager.gameNb = nb;
 		LevelScene level = LevelScene.Build();

@@ -7,4 +7,10 @@ public static class AMan
 	{
 		return PPEnc.getSPPI(444, 0) == 1;
 	}
+
+	/// <summary>Turns ads off for good: stores the flag that isADisabled reads.</summary>
+	public static void setADisabled()
+	{
+		PPEnc.setSPPI(444, 1);
+	}
 }

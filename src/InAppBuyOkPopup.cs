@@ -8,7 +8,51 @@ public class InAppBuyOkPopup : MonoBehaviour {
 	public dfSprite sp1000;
 	public dfSprite sp1500;
 	public dfSprite spNoAds;
-	private static System.Collections.Generic.Dictionary<string,int> dt;
+	public gdsimple[] gdss;
+	public gd[] gds;
+	// The dollars each product credits.
+	private static System.Collections.Generic.Dictionary<string,int> dt = new System.Collections.Generic.Dictionary<string,int> {
+		{ "get_dol_750_s", 750 }, { "get_dol_1000_s", 1000 }, { "get_dol_1500_s", 1500 } };
+
+	void OnEnable()
+	{
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.purchaseAnswered += onPurchaseAnswered;
+	}
+
+	void OnDisable()
+	{
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.purchaseAnswered -= onPurchaseAnswered;
+	}
+
+	/// <summary>
+	/// Billing's answer to a purchase: a paid one credits its dollars or turns ads off, refreshes
+	/// the money labels and shows the bought item; an unpaid one changes nothing.
+	/// </summary>
+	void onPurchaseAnswered(string item, bool paid)
+	{
+		if(!paid)
+		{
+			return;
+		}
+		if(item == "remove_ads_s")
+		{
+			AMan.setADisabled();
+		}
+		else
+		{
+			CritV.sgmdb(CritV.ggmdbz() + dt[item]);
+		}
+		foreach(gdsimple c in gdss)
+		{
+			c.RefreshD();
+		}
+		foreach(gd c in gds)
+		{
+			c.RefreshD();
+		}
+		setItem(item);
+		GetComponent<dfPanel>().Show();
+	}
 
 	/// <summary>
 	/// Hides every picture first so at most one shows; an unrecognised product ID leaves all four

@@ -39,7 +39,6 @@ public class ServiceTests : HostTest
 		try
 		{
 			billing.inventory.addProduct(new GoogleProductTemplate { SKU = "get_dol_750_s", price = "0.89 EUR" });
-			PPEnc.setSPPI(444, 1);
 			InAppShopPanel shop = Popup<InAppShopPanel>("shop");
 			shop.panelsHandler = panels;
 			shop.priceLabels = new[] { Price("get_dol_750_s", "$0.99"), Price("get_dol_1000_s", "$1.49") };
@@ -50,6 +49,11 @@ public class ServiceTests : HostTest
 			InAppPBtn open = openBtn.gameObject.AddComponent<InAppPBtn>();
 			open.shopPanel = shop;
 			open.visibleReference = reference;
+			InAppBuyOkPopup bought = Popup<InAppBuyOkPopup>("bought");
+			bought.panelsHandler = panels;
+			dfSprite[] pics = { bought.sp750 = Control<dfSprite>(), bought.sp1000 = Control<dfSprite>(), bought.sp1500 = Control<dfSprite>(), bought.spNoAds = Control<dfSprite>() };
+			bought.gdss = new[] { Control<dfLabel>("cash").gameObject.AddComponent<gdsimple>() };
+			bought.gds = new gd[0];
 
 			Host.Frame();
 			Assert.True(GPaymnetManagerExample.isInited);
@@ -59,7 +63,7 @@ public class ServiceTests : HostTest
 			Assert.False(menu.IsEnabled);
 			Assert.Equal("0.89 EUR", shop.priceLabels[0].GetComponent<dfLabel>().Text);
 			Assert.Equal("$1.49", shop.priceLabels[1].GetComponent<dfLabel>().Text);
-			Assert.False(shop.adsPanel.IsVisible);
+			Assert.True(shop.adsPanel.IsVisible);
 
 			InAppBuyBtn buy = Control<InAppBuyBtn>("buy750");
 			buy.shopPanel = shop;
@@ -72,19 +76,28 @@ public class ServiceTests : HostTest
 			Assert.False(Panel(shop).IsVisible);
 			Assert.True(menu.IsEnabled);
 			Assert.Equal(0, CritV.ggmdbz());
+			Assert.False(Panel(bought).IsVisible);
+
+			billing.answerPaid = true;
+			buy.SendMessage("OnClick");
+			Assert.Equal(750, CritV.ggmdbz());
+			Assert.Equal("750", bought.gdss[0].GetComponent<dfLabel>().Text);
+			Assert.True(Panel(bought).IsVisible);
+			Assert.Equal(new[] { true, false, false, false }, System.Array.ConvertAll(pics, p => p.IsVisible));
+			buy.itemId = "remove_ads_s";
+			buy.SendMessage("OnClick");
+			Assert.Equal(new[] { false, false, false, true }, System.Array.ConvertAll(pics, p => p.IsVisible));
+			Host.Seconds(0.3f);
+			open.SendMessage("OnClick");
+			Assert.False(shop.adsPanel.IsVisible);
 
 			reference.Hide();
 			Host.Frame();
 			Assert.False(openBtn.IsVisible);
-
-			InAppBuyOkPopup bought = Popup<InAppBuyOkPopup>("bought");
-			dfSprite[] pics = { bought.sp750 = Control<dfSprite>(), bought.sp1000 = Control<dfSprite>(), bought.sp1500 = Control<dfSprite>(), bought.spNoAds = Control<dfSprite>() };
-			bought.setItem("remove_ads_s");
-			bought.setItem("get_dol_1000_s");
-			Assert.Equal(new[] { false, true, false, false }, System.Array.ConvertAll(pics, p => p.IsVisible));
 		}
 		finally
 		{
+			billing.answerPaid = false;
 			billing.purchaseRequests.Clear();
 			billing.inventory = new AndroidInventory();
 			GPaymnetManagerExample.isInited = false;

@@ -1,7 +1,8 @@
 // Stand-in for the Android Native plug-in: the billing manager and its inventory, the product
 // template, the social share gate and the payment manager example. There is no store here: a
-// purchase is recorded as asked and answers unpaid; only a test's own call may put a product in
-// the inventory. A share intent is recorded as the platform's share sheet would receive it.
+// purchase is recorded as asked and answered at once through purchaseAnswered, unpaid; only a
+// test's own call may make it answer paid (answerPaid) or put a product in the inventory. A share
+// intent is recorded as the platform's share sheet would receive it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -33,10 +34,18 @@ public class AndroidInventory
 public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseManager>
 {
 	public AndroidInventory inventory = new AndroidInventory();
-	/// <summary>Every purchase asked for, each answered unpaid.</summary>
+	/// <summary>Every purchase asked for.</summary>
 	public readonly List<string> purchaseRequests = new List<string>();
+	/// <summary>Each purchase's answer: its SKU and whether it is paid.</summary>
+	public event System.Action<string, bool> purchaseAnswered;
+	/// <summary>Left false, so every answer is unpaid; only a test sets it.</summary>
+	public bool answerPaid;
 
-	public void purchase(string SKU) { purchaseRequests.Add(SKU); }
+	public void purchase(string SKU)
+	{
+		purchaseRequests.Add(SKU);
+		if (purchaseAnswered != null) purchaseAnswered(SKU, answerPaid);
+	}
 }
 
 public static class AndroidSocialGate

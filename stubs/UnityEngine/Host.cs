@@ -46,7 +46,7 @@ namespace UnityEngine
 		/// <summary>Empties the scene, the assets, PlayerPrefs, the input and the clock.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in Scene.objects.ToArray()) g.destroyed = true;
+			foreach (GameObject g in Scene.objects.ToArray()) if (!g.destroyed) Scene.Destroy(g);
 			Scene.objects.Clear();
 			Scene.coroutines.Clear();
 			Scene.pendingLevel = null;
@@ -256,10 +256,15 @@ namespace UnityEngine
 			else obj.destroyed = true;
 		}
 
+		// OnDisable to the enabled behaviours of an active object, then each is destroyed.
 		static void DestroyTree(GameObject g)
 		{
 			foreach (Transform child in g.transform.children.ToArray()) DestroyTree(child.gameObject);
-			foreach (Component c in g.components) c.destroyed = true;
+			foreach (Component c in g.components.ToArray())
+			{
+				if (c is Behaviour && ((Behaviour)c).enabled && g.activeInHierarchy) Send(c, "OnDisable");
+				c.destroyed = true;
+			}
 			g.destroyed = true;
 			objects.Remove(g);
 		}

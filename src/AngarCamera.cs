@@ -148,6 +148,7 @@ public class AngarCamera : MonoBehaviour
 		case 3:
 			transform.position = handleBar.position;
 			transform.rotation = handleBar.rotation;
+			transform.Rotate (new Vector3 (-13, 76, 0));
 			break;
 		}
 	}
@@ -169,13 +170,12 @@ public class AngarCamera : MonoBehaviour
 		PlayerPrefs.SetInt ("CameraMode", (int)cameraMode);
 		PlayerPrefs.Save ();
 
-		// Runs both updates so the new mode takes effect at once. The rotation below then acts on
-		// the pose they set.
+		// Runs both updates so the new mode takes effect at once; the handlebar view turns from
+		// the handlebar in callLateUpdate.
 		callFixedUpdate ();
 		callLateUpdate ();
 		
 		if (cameraMode == 3) {
-			transform.Rotate (new Vector3 (-13, 76, 0));
 			GetComponent<Camera> ().nearClipPlane = 0.07f;
 		} else {
 			transform.rotation = defaultOrientation;

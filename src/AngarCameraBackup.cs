@@ -153,6 +153,7 @@ public class AngarCameraBackup : MonoBehaviour {
 		case (int)CAMERA_MODE.HANDLE_BAR:
 			transform.position = handleBar.position;
 			transform.rotation = handleBar.rotation;
+			transform.Rotate(new Vector3(-13f, 76f, 0f));
 			break;
 		}
 
@@ -185,9 +186,8 @@ public class AngarCameraBackup : MonoBehaviour {
 
 		//rotate camera
 		if(cameraMode == (int)CAMERA_MODE.HANDLE_BAR) {
-			// This is relative to the handlebar rotation just copied in callLateUpdate. The
-			// smaller near plane keeps close geometry visible.
-			transform.Rotate(new Vector3(-13f, 76f, 0f));
+			// callLateUpdate turns the view from the handlebar each frame. The smaller near plane
+			// keeps close geometry visible.
 			GetComponent<Camera>().nearClipPlane = 0.07f;
 		} else {
 			transform.rotation = defaultOrientation;

@@ -177,13 +177,13 @@ public class BikesAndWheelsShop : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Skins must be non-null here, unlike in refresh; inactive ones are skipped.
+	/// Empty slots and inactive skins are skipped.
 	/// </summary>
 	public void addEnabledBikeSkinsToCV(dfCoverflow control)
 	{
 		for(int i=0; i<bikeSkins.Length; i++)
 		{
-			if(bikeSkins[i].gameObject.activeSelf)
+			if(bikeSkins[i]!=null && bikeSkins[i].gameObject.activeSelf)
 			{
 				control.getControls().Add(bikeSkins[i].GetComponent<dfControl>());
 			}
@@ -194,7 +194,7 @@ public class BikesAndWheelsShop : MonoBehaviour
 	{
 		for(int i=0; i<wheelSkins.Length; i++)
 		{
-			if(wheelSkins[i].gameObject.activeSelf)
+			if(wheelSkins[i]!=null && wheelSkins[i].gameObject.activeSelf)
 			{
 				control.getControls().Add(wheelSkins[i].GetComponent<dfControl>());
 			}

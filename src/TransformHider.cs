@@ -8,13 +8,13 @@ public class TransformHider : MonoBehaviour
 	public GameObject[] objectsToHide;
 
 	/// <summary>
-	/// Object active state follows the panel's visibility directly.
+	/// Objects are hidden while the panel shows and come back when it hides.
 	/// </summary>
 	void OnIsVisibleChanged(dfControl control, bool value)
 	{
 		foreach(GameObject go in objectsToHide)
 		{
-			go.SetActive(value);
+			go.SetActive(!value);
 		}
 	}
 

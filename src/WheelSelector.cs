@@ -59,7 +59,7 @@ public class WheelSelector : MonoBehaviour
 		cf.getControls().Clear();
 		for(int i=0; i<wheelSkins.Length; i++)
 		{
-			if(wheelSkins[i].gameObject.activeSelf)
+			if(wheelSkins[i]!=null && wheelSkins[i].gameObject.activeSelf)
 			{
 				cf.getControls().Add(wheelSkins[i].GetComponent<dfControl>());
 			}

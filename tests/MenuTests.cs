@@ -235,6 +235,9 @@ public class MenuTests : HostTest
 		BikesAndWheelsShop shop = shopGO.AddComponent<BikesAndWheelsShop>();
 		shop.bikeSkins = Items<BikeSkins>((b, i) => { b.bikeSkin = (BikeSkins.BIKE_SKIN)i; b.bikeFrameTexture = new Texture(); b.bikeBackTexture = new Texture(); });
 		shop.wheelSkins = Items(wheel);
+		// Skin slots left empty in the inspector.
+		Array.Resize(ref shop.bikeSkins, 4);
+		Array.Resize(ref shop.wheelSkins, 4);
 		shop.label = Control<dfLabel>();
 		shop.okBtn = Control<dfButton>();
 		shop.cancelBtn = Control<dfButton>();
@@ -244,6 +247,7 @@ public class MenuTests : HostTest
 		sel.wheelRendererf = Control<MeshRenderer>();
 		sel.wheelRendererb = Control<MeshRenderer>();
 		sel.wheelSkins = Items(wheel);
+		Array.Resize(ref sel.wheelSkins, 4);
 		sel.bikeAndWheelsShop = shopPanel;
 		sel.transformHider = th;
 		BikesAndWheelsTransaction buy = shop.okBtn.gameObject.AddComponent<BikesAndWheelsTransaction>();
@@ -295,5 +299,12 @@ public class MenuTests : HostTest
 		m.SetSkin(shop.bikeSkins);
 		Assert.Same(shop.bikeSkins[2].bikeFrameTexture, m.frameRenderer.material.mainTexture);
 		Assert.Same(shop.bikeSkins[2].bikeBackTexture, m.triangleRenderer.material.mainTexture);
+
+		// On a panel, the hider hides the 3D objects while the panel shows.
+		dfPanel watched = th.gameObject.AddComponent<dfPanel>();
+		watched.Hide();
+		Assert.True(bike3D.activeSelf);
+		watched.Show();
+		Assert.False(bike3D.activeSelf);
 	}
 }

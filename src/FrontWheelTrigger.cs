@@ -1,11 +1,7 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class FrontWheelTrigger : MonoBehaviour {
 	public fallHandler fh;
-
-
-	static Dictionary<string, int> dr;
 
 	void OnTriggerEnter (Collider other){
 		// Ignore line crossings once the rider has become a ragdoll.

@@ -167,7 +167,7 @@ public class AngarCamera : MonoBehaviour
 	
 	private void modeChanged ()
 	{
-		PlayerPrefs.SetInt ("CameraMode", (int)cameraMode);
+		PlayerPrefs.SetInt ("CameraMode", cameraMode);
 		PlayerPrefs.Save ();
 
 		// Runs both updates so the new mode takes effect at once; the handlebar view turns from

@@ -11,7 +11,7 @@ public class InAppPriceLabel : MonoBehaviour
 		{
 			if(targetPT.price != null)
 			{
-				(GetComponent(typeof(dfLabel))as dfLabel).Text = targetPT.price;
+				GetComponent<dfLabel>().Text = targetPT.price;
 			}
 		}
 	}

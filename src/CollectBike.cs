@@ -57,9 +57,9 @@ public class CollectBike : MonoBehaviour
                 collectBikeConfigs[i].ELetter.gameObject.SetActive(true);
 
                 // Only the active challenge hides its toDisableParts.
-                foreach (Transform var in collectBikeConfigs[i].toDisableParts)
+                foreach (Transform t in collectBikeConfigs[i].toDisableParts)
                 {
-                    var.gameObject.SetActive(false);
+                    t.gameObject.SetActive(false);
                 }
             }
         }

@@ -20,14 +20,14 @@ public class V2DInputController : MonoBehaviour
   /// </summary>
   public bool Accelerate (float _power, EnergyManager _em)
   {
-    bool tmp = _power > 0 ? true : false;
+    bool isPowered = _power > 0;
 
-    if (!tmp) {
+    if (!isPowered) {
       vehicle.SetTorque (_power);
       _em.CalledUpdate(false);
     } else if (backWheel.getIsColliding () ) {
       
-      if (_em.CalledUpdate(tmp)) {
+      if (_em.CalledUpdate(isPowered)) {
           vehicle.SetTorque (_power);
           return true;
       } else {

@@ -52,12 +52,6 @@ public class AngarCamera : MonoBehaviour
 	{
 		if (target != null) {
 
-			float currentTargetSpeed = 0;
-			
-			if (target != null) {
-				currentTargetSpeed = target.rigidbody.velocity.magnitude;
-			}
-
 			switch (cameraMode) {
 			case 0:
 				Vector3 tmpPos = target.position;

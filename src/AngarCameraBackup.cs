@@ -47,15 +47,8 @@ public class AngarCameraBackup : MonoBehaviour {
 	void callFixedUpdate() {
 
 		if(target != null) {
-			float z = -2.9f;
-			float speed = 0;
-			if(target != null) {
-				speed = target.rigidbody.velocity.magnitude;
-			}
-
 			switch(cameraMode) {
 			case (int)CAMERA_MODE.DEFAULT:
-				z = -4.2f;
 				Vector3 t = target.position;
 				t.y += 0.4f;
 				t.x += 1f;
@@ -66,7 +59,6 @@ public class AngarCameraBackup : MonoBehaviour {
 			case (int)CAMERA_MODE.CLOSER:
 				
 				Vector3 t2 = target.position;
-				z = -2.9f;
 				t2.y += 0.22f;
 				t2.x += 0.5f;
 				targetToFollow = t2;
@@ -75,7 +67,6 @@ public class AngarCameraBackup : MonoBehaviour {
 			case (int)CAMERA_MODE.TOP_LEFT_FAR:
 				
 				Vector3 to = target.position;
-				z = -6.2f;
 				to.y += 0.2f;
 				to.x += 1.3f;
 

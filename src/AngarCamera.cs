@@ -24,9 +24,8 @@ public class AngarCamera : MonoBehaviour
 
 	void Start ()
 	{
-		// Mode 1 (CLOSER) is used when nothing is saved. The mode is stored as the enum's integer
-		// order.
-		cameraMode = PlayerPrefs.GetInt ("CameraMode", 1);
+		// CLOSER is used when nothing is saved. The mode is stored as the enum's integer order.
+		cameraMode = PlayerPrefs.GetInt ("CameraMode", (int)CAMERA_MODE.CLOSER);
 			
 		transform.Rotate (new Vector3 (13, 14, 0));
 		// Saved after the tilt so the non-handlebar modes can restore it.
@@ -53,25 +52,25 @@ public class AngarCamera : MonoBehaviour
 		if (target != null) {
 
 			switch (cameraMode) {
-			case 0:
+			case (int)CAMERA_MODE.DEFAULT:
 				Vector3 tmpPos = target.position;
 				tmpPos.y += 0.45f;	
 				tmpPos.x += 0.7f;
 				targetToFollow = tmpPos;
 				break;
-			case 1:
+			case (int)CAMERA_MODE.CLOSER:
 				Vector3 tmpPos2 = target.position;
 				tmpPos2.y += 0.29f;
 				tmpPos2.x += 0.5f;
 				targetToFollow = tmpPos2;
 				break;
-			case 2:
+			case (int)CAMERA_MODE.TOP_LEFT_FAR:
 				Vector3 tmpPos3 = target.position;
 				tmpPos3.y += 0.20f;
 				tmpPos3.x += 1.3f;
 				targetToFollow = tmpPos3;
 				break;
-			case 3:
+			case (int)CAMERA_MODE.HANDLE_BAR:
 				break;
 			}
 		}
@@ -83,13 +82,13 @@ public class AngarCamera : MonoBehaviour
 		float xOffset = 0f;
 		float maxxOffset = -2f;
 		
-		if (cameraMode != 2) {
+		if (cameraMode != (int)CAMERA_MODE.TOP_LEFT_FAR) {
 			// The distance is negative, so the offset runs against the direction of travel. At
 			// -3.12 and speed 3 moving right: 1/(-5.148) * 3 * 0.9 ≈ -0.52.
 			xOffset = (1.0f / (_cameraDistance * 1.65f)) * _currentTargetSpeed * 0.9f * _currentTargetSpeedSign;
 			// The range is -2 to 0.5, because -maxxOffset/4 is 0.5.
 			xOffset = Mathf.Clamp (xOffset, maxxOffset, -maxxOffset / 4);
-			if (cameraMode == 1) {
+			if (cameraMode == (int)CAMERA_MODE.CLOSER) {
 				xOffset = -xOffset;
 			}
 			
@@ -124,22 +123,22 @@ public class AngarCamera : MonoBehaviour
 		}
 
 		switch (cameraMode) {
-		case 0:
+		case (int)CAMERA_MODE.DEFAULT:
 			cameraDistance = -3.12f;
 			transform.position = targetToFollow + new Vector3 (0, 0, cameraDistance);
 			updatexOffset (cameraDistance, currentTargetSpeed, currentTargetSpeedSign);
 			break;
-		case 1:
+		case (int)CAMERA_MODE.CLOSER:
 			cameraDistance = -3.12f;
 			transform.position = targetToFollow + new Vector3 (0, 0, cameraDistance);
 			updatexOffset (cameraDistance, currentTargetSpeed, currentTargetSpeedSign);
 			break;
-		case 2:
+		case (int)CAMERA_MODE.TOP_LEFT_FAR:
 			cameraDistance = -4f;
 			transform.position = targetToFollow + new Vector3 (0, 0, cameraDistance);
 			updatexOffset (cameraDistance, currentTargetSpeed, currentTargetSpeedSign);
 			break;
-		case 3:
+		case (int)CAMERA_MODE.HANDLE_BAR:
 			transform.position = handleBar.position;
 			transform.rotation = handleBar.rotation;
 			transform.Rotate (new Vector3 (-13, 76, 0));
@@ -169,7 +168,7 @@ public class AngarCamera : MonoBehaviour
 		callFixedUpdate ();
 		callLateUpdate ();
 		
-		if (cameraMode == 3) {
+		if (cameraMode == (int)CAMERA_MODE.HANDLE_BAR) {
 			GetComponent<Camera> ().nearClipPlane = 0.07f;
 		} else {
 			transform.rotation = defaultOrientation;
@@ -182,7 +181,7 @@ public class AngarCamera : MonoBehaviour
 		cameraMode++;
 		
 		if (cameraMode == cameraModeCount) {
-			cameraMode = 0;
+			cameraMode = (int)CAMERA_MODE.DEFAULT;
 		}
 		modeChanged ();
 	}

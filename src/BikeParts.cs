@@ -32,13 +32,12 @@ public class BikeParts : Vehicle2DParts {
 	}
 	
 	/// <summary>
-	/// Type 0 is compared as the FRONT value. If several children share a type, the last one found
-	/// wins.
+	/// If several children share a type, the last one found wins.
 	/// </summary>
 	void Awake () {
 			Suspension[] suspensions = gameObject.transform.GetComponentsInChildren<Suspension>();
 			foreach(Suspension suspension in suspensions){
-				if(suspension.type == 0) {
+				if(suspension.type == SuspensionType.FRONT) {
 					_forwardSuspension = suspension;
 				}
 				if (suspension.type == SuspensionType.BACK){
@@ -48,7 +47,7 @@ public class BikeParts : Vehicle2DParts {
 			
 			Wheel [] wheels = gameObject.transform.GetComponentsInChildren<Wheel>();
 			foreach(Wheel wheel in wheels){
-				if(wheel.type == 0) {
+				if(wheel.type == WheelType.FRONT) {
 					_forwardWheel = wheel;
 				}
 				if (wheel.type == WheelType.BACK){
